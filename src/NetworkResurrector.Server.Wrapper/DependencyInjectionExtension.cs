@@ -11,6 +11,7 @@ public static class DependencyInjectionExtension
         bool forwardHeaders = true)
     {
         services.AddSingleton(new ServiceConfiguration(baseAddress, forwardHeaders));
+        services.AddHttpContextAccessor();
         services.AddScoped<HttpHeadersService>();
 
         services.AddHttpClient<IResurrectorService, ResurrectorService>();
