@@ -5,16 +5,11 @@ namespace Netmash.Extensions.Http;
 
 public static class HttpClientExtensions
 {
-    public static async Task<TResponse> ExecuteGetRequest<TResponse>(this HttpClient httpClient, string route)
-    {
-        var response = (await httpClient.GetAsync(route)).EnsureSuccessStatusCode();
-        return (await response.Content.ReadFromJsonAsync<TResponse>())!;
-    }
+    public static async Task<TResponse> ExecuteGetRequest<TResponse>(this HttpClient httpClient, string route) =>
+        (await (await httpClient.GetAsync(route)).EnsureSuccessStatusCode().Content.ReadFromJsonAsync<TResponse>())!;
 
     public static async Task<TResponse> ExecutePostRequest<TResponse, TRequest>(this HttpClient httpClient,
-        string route, TRequest request)
-    {
-        var response = (await httpClient.PostAsJsonAsync(route, request)).EnsureSuccessStatusCode();
-        return (await response.Content.ReadFromJsonAsync<TResponse>())!;
-    }
+        string route, TRequest request) =>
+        (await (await httpClient.PostAsJsonAsync(route, request)).EnsureSuccessStatusCode().Content
+            .ReadFromJsonAsync<TResponse>())!;
 }

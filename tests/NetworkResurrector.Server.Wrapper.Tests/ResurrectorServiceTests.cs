@@ -6,17 +6,18 @@ using Xunit;
 
 namespace NetworkResurrector.Server.Wrapper.Tests;
 
-public class ResurrectorServiceTests
+// Plays the server: records what the wrapper sends and answers _answer.
+public class ResurrectorServiceTests : HttpMessageHandler
 {
-    private const string _done = """{"success":true,"status":"done"}""";
-    private readonly RecordingHandler _server = new();
+    private const string _answer = """{"version":"1.2","success":true,"status":"done"}""";
+    private string _sent = "";
+    private string? _authorization;
 
-    private IResurrectorService Build(string answer = _done, bool forwardHeaders = true, string? authorization = null)
+    private IResurrectorService Build(bool forwardHeaders = true, string? authorization = null)
     {
-        _server.Answer = answer;
         var services = new ServiceCollection();
         services.UseResurrectorServices("http://localhost/api/", forwardHeaders);
-        services.ConfigureHttpClientDefaults(b => b.ConfigurePrimaryHttpMessageHandler(() => _server));
+        services.ConfigureHttpClientDefaults(b => b.ConfigurePrimaryHttpMessageHandler(() => this));
         var provider = services.BuildServiceProvider().CreateScope().ServiceProvider;
         provider.GetRequiredService<IHttpContextAccessor>().HttpContext =
             new DefaultHttpContext { Request = { Headers = { Authorization = authorization } } };
@@ -25,15 +26,15 @@ public class ResurrectorServiceTests
 
     private void AssertPosted(string route, string body, object result)
     {
-        Assert.Equal($"POST http://localhost/api/resurrector/{route} {body}", _server.Sent);
-        Assert.Equal(_done, JsonSerializer.Serialize(result, JsonSerializerOptions.Web));
+        Assert.Equal($"POST http://localhost/api/resurrector/{route} {body}", _sent);
+        Assert.Equal("""{"success":true,"status":"done"}""", JsonSerializer.Serialize(result, JsonSerializerOptions.Web));
     }
 
     [Fact]
     public async Task GetServiceVersion_GetsSystemVersion()
     {
-        Assert.Equal("1.2", (await Build("""{"version":"1.2"}""").GetServiceVersion()).Version);
-        Assert.Equal("GET http://localhost/api/system/version ", _server.Sent);
+        Assert.Equal("1.2", (await Build().GetServiceVersion()).Version);
+        Assert.Equal("GET http://localhost/api/system/version ", _sent);
     }
 
     [Fact]
@@ -54,23 +55,16 @@ public class ResurrectorServiceTests
     [InlineData(true, null, null)]
     public async Task Authorization_ForwardedOnlyWhenAskedAndPresent(bool forward, string? incoming, string? sent)
     {
-        await Build(_done, forward, incoming).Ping("box");
-        Assert.Equal(sent, _server.Authorization);
+        await Build(forward, incoming).Ping("box");
+        Assert.Equal(sent, _authorization);
     }
 
-    private class RecordingHandler : HttpMessageHandler
+    protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request,
+        CancellationToken cancellationToken)
     {
-        public string Answer { get; set; } = "";
-        public string Sent { get; private set; } = "";
-        public string? Authorization { get; private set; }
-
-        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request,
-            CancellationToken cancellationToken)
-        {
-            var body = request.Content == null ? "" : await request.Content.ReadAsStringAsync(cancellationToken);
-            Sent = $"{request.Method} {request.RequestUri} {body}";
-            Authorization = request.Headers.Authorization?.ToString();
-            return new HttpResponseMessage { Content = new StringContent(Answer, null, "application/json") };
-        }
+        var body = request.Content == null ? "" : await request.Content.ReadAsStringAsync(cancellationToken);
+        _sent = $"{request.Method} {request.RequestUri} {body}";
+        _authorization = request.Headers.Authorization?.ToString();
+        return new HttpResponseMessage { Content = new StringContent(_answer, null, "application/json") };
     }
 }
