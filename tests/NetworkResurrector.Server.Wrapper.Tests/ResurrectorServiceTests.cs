@@ -13,14 +13,13 @@ public class ResurrectorServiceTests : HttpMessageHandler
     private string _sent = "";
     private string? _authorization;
 
-    private IResurrectorService Build(bool forwardHeaders = true, string? authorization = null)
+    private IResurrectorService Build(bool forwardHeaders = true, HttpContext? context = null)
     {
         var services = new ServiceCollection();
         services.UseResurrectorServices("http://localhost/api/", forwardHeaders);
         services.ConfigureHttpClientDefaults(b => b.ConfigurePrimaryHttpMessageHandler(() => this));
         var provider = services.BuildServiceProvider().CreateScope().ServiceProvider;
-        provider.GetRequiredService<IHttpContextAccessor>().HttpContext =
-            new DefaultHttpContext { Request = { Headers = { Authorization = authorization } } };
+        provider.GetRequiredService<IHttpContextAccessor>().HttpContext = context;
         return provider.GetRequiredService<IResurrectorService>();
     }
 
@@ -55,7 +54,7 @@ public class ResurrectorServiceTests : HttpMessageHandler
     [InlineData(true, null, null)]
     public async Task Authorization_ForwardedOnlyWhenAskedAndPresent(bool forward, string? incoming, string? sent)
     {
-        await Build(forward, incoming).Ping("box");
+        await Build(forward, new DefaultHttpContext { Request = { Headers = { Authorization = incoming } } }).Ping("box");
         Assert.Equal(sent, _authorization);
     }
 

@@ -15,7 +15,7 @@ internal class HttpHeadersService(IHttpContextAccessor httpAccessor)
     {
         foreach (var header in _headersToForward)
         {
-            var value = httpAccessor.HttpContext!.Request.Headers[header];
+            var value = httpAccessor.HttpContext?.Request.Headers[header] ?? StringValues.Empty;
 
             if (value != StringValues.Empty)
                 httpClient.DefaultRequestHeaders.Add(header, value.ToString());
