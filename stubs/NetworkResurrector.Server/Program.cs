@@ -8,7 +8,7 @@ app.MapGet("/system/version", () => new ServiceVersion { Version = $"{typeof(Pro
 app.MapPost("/resurrector/wake", (WakeMachine command) =>
     new MachineWaked { Success = true, Status = $"{command.MacAddress} woken" });
 app.MapPost("/resurrector/ping", (PingMachine command) =>
-    new MachinePinged { Success = true, Status = $"{command.IpAddressOrMachineName} pinged" });
+    new MachinePinged { Success = true, Status = $"{command.IPAddressOrMachineName} pinged" });
 app.MapPost("/resurrector/shutdown", (ShutdownMachine command) =>
     new MachineShutdown { Success = true, Status = $"{command.IPAddressOrMachineName} shut down" });
 app.Run();

@@ -7,7 +7,7 @@ public class WakeMachine
 
 public class PingMachine
 {
-    public string IpAddressOrMachineName { get; set; } = "";
+    public string IPAddressOrMachineName { get; set; } = "";
 }
 
 public class ShutdownMachine

@@ -45,7 +45,7 @@ internal class ResurrectorService : IResurrectorService
 
     public async Task<MachinePinged> Ping(string ipAddressOrMachineName) => 
         await _httpClient.ExecutePostRequest<MachinePinged, PingMachine>(
-            ApiRoutes.Ping, new PingMachine { IpAddressOrMachineName = ipAddressOrMachineName });
+            ApiRoutes.Ping, new PingMachine { IPAddressOrMachineName = ipAddressOrMachineName });
 
     public async Task<MachineShutdown> Shutdown(string ipAddressOrMachineName) => 
         await _httpClient.ExecutePostRequest<MachineShutdown, ShutdownMachine>(
